@@ -49,5 +49,11 @@ public sealed record SyntaxHighlightingRule(
 
 public sealed class LanguageSyntaxException : Exception
 {
+    public LanguageSyntaxException(LanguageDiagnostic diagnostic)
+        : base(diagnostic.Message)
+    {
+        Diagnostic = diagnostic;
+    }
+
     public LanguageDiagnostic Diagnostic { get; }
 }

@@ -13,7 +13,8 @@ public class LanguageCoreRegistryTests
         public IReadOnlyList<string> CompletionWords => [];
         public IReadOnlyList<SyntaxHighlightingRule> HighlightingRules => [];
         public string GetManualMarkdown() => "";
-        public string GenerateC(string source) => source;
+        public string GenerateC(string source) =>
+            throw new LanguageSyntaxException(new LanguageDiagnostic($"Unexpected '{source}'", 2, 5));
     }
 
     [Fact]
@@ -53,5 +54,16 @@ public class LanguageCoreRegistryTests
         Assert.Throws<NotSupportedException>(() => LanguageCoreRegistry.GetForExtension(".e1"));
         Assert.Throws<ArgumentException>(() => LanguageCoreRegistry.GetForExtension(" "));
         Assert.Throws<ArgumentNullException>(() => LanguageCoreRegistry.Register(null!));
+    }
+
+    [Fact]
+    public void GenerateC_SyntaxErrorCarriesDiagnostic()
+    {
+        LanguageCoreRegistry.Register(new TestCore("f", "f1"));
+
+        var error = Assert.Throws<LanguageSyntaxException>(() => LanguageCoreRegistry.GetForExtension("f1").GenerateC("@"));
+
+        Assert.Equal("Unexpected '@'", error.Message);
+        Assert.Equal(new LanguageDiagnostic("Unexpected '@'", 2, 5, "Error"), error.Diagnostic);
     }
 }
